@@ -73,10 +73,11 @@ namespace Cyvora.CLRxLint.Attrs {
         public void LoadTypes(Assembly asm)
         {
             // A second call, or a call on an attribute built from types, does nothing because
-            // types is already set.
+            // types is already set. It is set only once every name has loaded, so a failed call
+            // leaves the attribute unloaded.
             if (types == null) {
-                types = new Type[typeNames.Length];
-                for (int i = 0; i < types.Length; ++i) {
+                Type[] loaded = new Type[typeNames.Length];
+                for (int i = 0; i < loaded.Length; ++i) {
                     // A null name is rejected before lookup rather than passed to GetType.
                     if (typeNames[i] == null) {
                         throw new CLRxLintTypeLoadError("Type is null.");
@@ -84,19 +85,19 @@ namespace Cyvora.CLRxLint.Attrs {
                     try {
                         // Lookup is case-sensitive and returns null instead of throwing, so the
                         // fallback below can run.
-                        types[i] = asm.GetType(typeNames[i], false, false);
-                        if (types[i] == null) {
+                        loaded[i] = asm.GetType(typeNames[i], false, false);
+                        if (loaded[i] == null) {
                             // Falls back to the calling context, which finds names in mscorlib or
                             // assembly-qualified names.
-                            types[i] = Type.GetType(typeNames[i], false, false);
+                            loaded[i] = Type.GetType(typeNames[i], false, false);
                         }
-                        if (types[i] == null) {
+                        if (loaded[i] == null) {
                             throw new CLRxLintTypeLoadError("Type cannot be found: " + typeNames[i]);
                         }
                         // Only exception types are allowed; for example, a name that resolves to
                         // System.String is refused here.
-                        if (!typeof(Exception).IsAssignableFrom(types[i])) {
-                            throw new CLRxLintTypeLoadError("Type is not an exception: " + types[i]);
+                        if (!typeof(Exception).IsAssignableFrom(loaded[i])) {
+                            throw new CLRxLintTypeLoadError("Type is not an exception: " + loaded[i]);
                         }
                     } catch (ReflectionTypeLoadException ex) {
                         throw new CLRxLintTypeLoadError("Type load failed for: " + typeNames[i], ex);
@@ -106,6 +107,7 @@ namespace Cyvora.CLRxLint.Attrs {
                         throw new CLRxLintTypeLoadError("Failed to instantiate type: " + typeNames[i], ex);
                     }
                 }
+                types = loaded;
             }
         }
 

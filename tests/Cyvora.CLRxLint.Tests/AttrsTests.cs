@@ -94,8 +94,12 @@ namespace Cyvora.CLRxLint.Tests
         [Fact]
         public void LoadTypesRejectsBadNames()
         {
+            ThrowsAttribute unknown = ThrowsOn("UnknownName");
             Assert.Equal("Type cannot be found: Cyvora.CLRxLint.Tests.NoSuchException",
-                Assert.Throws<CLRxLintTypeLoadError>(() => ThrowsOn("UnknownName").LoadTypes(TestAssembly)).Message);
+                Assert.Throws<CLRxLintTypeLoadError>(() => unknown.LoadTypes(TestAssembly)).Message);
+            // A failed load leaves the attribute unloaded: the indexer still refuses and a retry fails again.
+            Assert.Throws<InvalidOperationException>(() => unknown[0]);
+            Assert.Throws<CLRxLintTypeLoadError>(() => unknown.LoadTypes(TestAssembly));
             Assert.Equal("Type is not an exception: System.String",
                 Assert.Throws<CLRxLintTypeLoadError>(() => ThrowsOn("NotAnException").LoadTypes(TestAssembly)).Message);
             Assert.Equal("Type is null.",
