@@ -14,7 +14,7 @@ namespace Cyvora.CLRxLint.RegexGen
     public RegexFloat1()
     {
       pattern = "[+-]?[0-9]+([Ee][+-]?[0-9]+)[fFlL]?";
-      roptions = (System.Text.RegularExpressions.RegexOptions)(0);
+      roptions = RegexOptions.None;
       factory = new RegexFloat1Factory3();
       capsize = 2;
       base.InitializeReferences();

@@ -14,7 +14,7 @@ namespace Cyvora.CLRxLint.RegexGen
     public RegexFloat2()
     {
       pattern = "[+-]?[0-9]*\\.[0-9]+([Ee][+-]?[0-9]+)?[fFlL]?";
-      roptions = (System.Text.RegularExpressions.RegexOptions)(0);
+      roptions = RegexOptions.None;
       factory = new RegexFloat2Factory4();
       capsize = 2;
       base.InitializeReferences();

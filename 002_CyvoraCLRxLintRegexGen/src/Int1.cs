@@ -14,7 +14,7 @@ namespace Cyvora.CLRxLint.RegexGen
     public RegexInt1()
     {
       pattern = "-?0[xX][a-fA-F0-9]+[uUlL]?";
-      roptions = (System.Text.RegularExpressions.RegexOptions)(0);
+      roptions = RegexOptions.None;
       factory = new RegexInt1Factory0();
       capsize = 1;
       base.InitializeReferences();

@@ -14,7 +14,7 @@ namespace Cyvora.CLRxLint.RegexGen
     public RegexInt2()
     {
       pattern = "-?0[0-7]+[uUlL]?";
-      roptions = (System.Text.RegularExpressions.RegexOptions)(0);
+      roptions = RegexOptions.None;
       factory = new RegexInt2Factory1();
       capsize = 1;
       base.InitializeReferences();

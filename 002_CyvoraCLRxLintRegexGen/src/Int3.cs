@@ -14,7 +14,7 @@ namespace Cyvora.CLRxLint.RegexGen
     public RegexInt3()
     {
       pattern = "-?[0-9]+[uUlL]?";
-      roptions = (System.Text.RegularExpressions.RegexOptions)(0);
+      roptions = RegexOptions.None;
       factory = new RegexInt3Factory2();
       capsize = 1;
       base.InitializeReferences();
