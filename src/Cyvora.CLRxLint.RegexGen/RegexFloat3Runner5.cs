@@ -31,11 +31,9 @@ internal class RegexFloat3Runner5: RegexRunner
 		int pos;
 		int trackpos;
 		int stackpos;
-		int textend, textbeg, textstart, sum, count;
+		int textend, sum, count;
 		Step step;
 
-		textstart = runtextstart;
-		textbeg = runtextbeg;
 		textend = runtextend;
 		runtext = this.runtext;
 		pos = runtextpos;
